@@ -1,0 +1,61 @@
+using UnityEngine;
+
+public class walk_simple : MonoBehaviour {
+
+	public  GUIStyle btn_walk, btn_stop;
+
+    Rect btn  ;
+    public float speed ;
+    /// <summary>
+    /// False means walking; the button flips it.
+    /// </summary>
+    bool aiwen ;
+
+    public walk_simple()
+    {
+		// A 160-pixel square inset 10 pixels from the bottom-right corner, sized once at
+		// construction.
+		btn = new Rect((Screen.width)-170,(Screen.height)-170,160,160);
+    }
+
+    void Awake()
+    {
+        // The screen never dims during play.
+        Screen.sleepTimeout = SleepTimeout.NeverSleep;
+    
+    }
+
+   
+   public void start_stop () {
+	
+    if(aiwen)
+	aiwen =false ;
+	else
+	aiwen = true ;
+
+	}
+	
+	void Update () {
+
+        if (Input.GetKey(KeyCode.Escape)) Application.LoadLevel("main_menu");
+
+		// Moves along child 0's forward direction with y dropped, so height never changes.
+		if(aiwen == false)  transform.position = transform.position + new Vector3(transform.GetChild(0).gameObject.transform.TransformDirection(Vector3.forward).x,0,transform.GetChild(0).gameObject.transform.TransformDirection(Vector3.forward).z) * speed * Time.deltaTime;
+     }
+
+    void OnGUI () 
+    {
+            
+        
+        if(aiwen == true)
+        {
+            if(GUI.Button(btn, string.Empty,btn_walk)) start_stop ();
+        
+         }
+         else
+         {
+	        if(GUI.Button(btn, string.Empty,btn_stop)) start_stop ();
+	
+	     }
+    }
+}
