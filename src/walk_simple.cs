@@ -11,18 +11,12 @@ public class walk_simple : MonoBehaviour {
     /// </summary>
     bool aiwen ;
 
-    public walk_simple()
-    {
-		// A 160-pixel square inset 10 pixels from the bottom-right corner, sized once at
-		// construction.
-		btn = new Rect((Screen.width)-170,(Screen.height)-170,160,160);
-    }
-
     void Awake()
     {
         // The screen never dims during play.
         Screen.sleepTimeout = SleepTimeout.NeverSleep;
-    
+		// A 160-pixel square inset 10 pixels from the bottom-right corner, sized once on waking.
+		btn = new Rect((Screen.width)-170,(Screen.height)-170,160,160);
     }
 
    

@@ -217,5 +217,8 @@ public class Jobs
 		Assert.Equal("gui: btn_stop | walker 3.5 0.0 -0.0", Do("click 1190 710", "wait 1"));
 		Do("key Escape");
 		Assert.Equal("main_menu", Engine.scene);
+		Start("walk");
+		(Screen.width, Screen.height) = (1920, 1080);
+		Assert.StartsWith("gui: btn_walk", Do("click 1830 990", "wait 0.02"));
 	}
 }
