@@ -78,9 +78,9 @@ public class lambi_lagataar_anim : MonoBehaviour {
 
 		// Seconds under 10 get a leading zero, so 65 seconds shows 01:05.
 		if( (Mathf.FloorToInt(taem%60)) < 10)
-		taem_txt = "0"+ Mathf.FloorToInt(taem/60).ToString("F0") + ":0"+(Mathf.FloorToInt(taem%60)).ToString("F0") ;
+		taem_txt = Mathf.FloorToInt(taem/60).ToString("00") + ":0"+(Mathf.FloorToInt(taem%60)).ToString("F0") ;
 		else
-		taem_txt = "0"+ Mathf.FloorToInt(taem/60).ToString("F0") + ":"+(Mathf.FloorToInt(taem%60)).ToString("F0") ;
+		taem_txt = Mathf.FloorToInt(taem/60).ToString("00") + ":"+(Mathf.FloorToInt(taem%60)).ToString("F0") ;
 
 		time_txt.text = taem_txt ;
 	}
