@@ -56,9 +56,9 @@ public class menu : MonoBehaviour {
 		if(loding==true)
 		{	
 		    if(GUI.Button(new Rect(0,0,1280,800),string.Empty,loading_))Application.LoadLevel("1st_patch_LOD");
-			// waqt grows on every OnGUI call; tapping the loading screen or passing 10 loads the
-			// level.
-			waqt=waqt+Time.deltaTime;
+			// waqt grows once a frame, on the repaint; tapping the loading screen or passing 10
+			// loads the level.
+			if(Event.current.type == EventType.Repaint) waqt=waqt+Time.deltaTime;
 
             if (waqt > 10) Application.LoadLevel("1st_patch_LOD");
 		}

@@ -177,6 +177,9 @@ public class AudioSource : Component
 public class Texture : Object { public int width, height; }
 public class Sprite : Object { }
 public class GUIStyle { public string name; }
+// The engine calls OnGUI once a frame, for the repaint.
+public class Event { public static Event current = new(); public EventType type; }
+public enum EventType { Repaint }
 
 public static class GUI
 {
