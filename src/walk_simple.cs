@@ -9,7 +9,7 @@ public class walk_simple : MonoBehaviour {
     /// <summary>
     /// False means walking; the button flips it.
     /// </summary>
-    bool aiwen ;
+    bool stopped ;
 
     void Awake()
     {
@@ -22,10 +22,10 @@ public class walk_simple : MonoBehaviour {
    
    public void start_stop () {
 	
-    if(aiwen)
-	aiwen =false ;
+    if(stopped)
+	stopped =false ;
 	else
-	aiwen = true ;
+	stopped = true ;
 
 	}
 	
@@ -34,14 +34,14 @@ public class walk_simple : MonoBehaviour {
         if (Input.GetKey(KeyCode.Escape)) Application.LoadLevel("main_menu");
 
 		// Moves along child 0's forward direction with y dropped, so height never changes.
-		if(aiwen == false)  transform.position = transform.position + new Vector3(transform.GetChild(0).gameObject.transform.TransformDirection(Vector3.forward).x,0,transform.GetChild(0).gameObject.transform.TransformDirection(Vector3.forward).z) * speed * Time.deltaTime;
+		if(stopped == false)  transform.position = transform.position + new Vector3(transform.GetChild(0).gameObject.transform.TransformDirection(Vector3.forward).x,0,transform.GetChild(0).gameObject.transform.TransformDirection(Vector3.forward).z) * speed * Time.deltaTime;
      }
 
     void OnGUI () 
     {
             
         
-        if(aiwen == true)
+        if(stopped == true)
         {
             if(GUI.Button(btn, string.Empty,btn_walk)) start_stop ();
         
