@@ -34,7 +34,7 @@ public class walk_simple : MonoBehaviour {
         if (Input.GetKey(KeyCode.Escape)) Application.LoadLevel("main_menu");
 
 		// Moves along child 0's forward direction with y dropped, so height never changes.
-		if(stopped == false)  transform.position = transform.position + new Vector3(transform.GetChild(0).gameObject.transform.TransformDirection(Vector3.forward).x,0,transform.GetChild(0).gameObject.transform.TransformDirection(Vector3.forward).z) * speed * Time.deltaTime;
+		if(stopped == false)  transform.position = transform.position + new Vector3(transform.GetChild(0).TransformDirection(Vector3.forward).x,0,transform.GetChild(0).TransformDirection(Vector3.forward).z) * speed * Time.deltaTime;
      }
 
     void OnGUI () 
