@@ -14,7 +14,7 @@ public class lambi_lagataar_anim : MonoBehaviour {
  
 	public AudioClip run_fast ,  run_slow  ;
 
-	private float mango,distance, calories, taem, speet;
+	private float step_time,distance, calories, taem, speet;
 	private string  taem_txt;
 
 	public Text time_txt,speed_txt,dis_txt ,cal_txt;
@@ -106,13 +106,13 @@ public class lambi_lagataar_anim : MonoBehaviour {
 
 		anim.CrossFade(runn.name); 
 	
-	    // Uses what is left of mango from the last press before resetting it to 2: a first press
+	    // Uses what is left of step_time from the last press before resetting it to 2: a first press
 	    // gives 8, and a press with 1.2 left gives 12.
-	    apni_speed	= mango * 10 ; 
+	    apni_speed	= step_time * 10 ; 
 
 	    apni_speed = Mathf.Clamp(apni_speed, 8, 16);
 		
-		mango=2;
+		step_time=2;
 		run = true ;
 		StartCoroutine(kadam_off());
   	
@@ -131,11 +131,11 @@ public class lambi_lagataar_anim : MonoBehaviour {
 
 		anim.CrossFade(runn.name); 
 	
-	    apni_speed	= mango * 10 ; 
+	    apni_speed	= step_time * 10 ; 
 
 	    apni_speed = Mathf.Clamp(apni_speed, 8, 16);
 		
-		mango=2;
+		step_time=2;
 		run = true ;
 		StartCoroutine(kadam_off());
   	
@@ -143,9 +143,9 @@ public class lambi_lagataar_anim : MonoBehaviour {
 
 	}
 
-	// mango runs down for 2 seconds after a press; at zero the slow clip plays, then idle after 1
+	// step_time runs down for 2 seconds after a press; at zero the slow clip plays, then idle after 1
 	// second.
-	if (run) { if(mango > 0){ mango = mango - Time.deltaTime;
+	if (run) { if(step_time > 0){ step_time = step_time - Time.deltaTime;
 		 
 			audio.clip = run_fast;
 			if(!audio.isPlaying)audio.Play();
@@ -155,7 +155,7 @@ public class lambi_lagataar_anim : MonoBehaviour {
 	{ 
 	anim.CrossFade(slow.name); 
 		StartCoroutine(idol());
-	mango=0;
+	step_time=0;
 	run = false ;
 	}
 		 
