@@ -14,8 +14,7 @@ public class lambi_lagataar_anim : MonoBehaviour {
  
 	public AudioClip run_fast ,  run_slow  ;
 
-	private float step_time,distance, calories, taem, speet;
-	private string  taem_txt;
+	private float step_time,distance, calories, taem;
 
 	public Text time_txt,speed_txt,dis_txt ,cal_txt;
 
@@ -78,11 +77,9 @@ public class lambi_lagataar_anim : MonoBehaviour {
 
 		// Seconds under 10 get a leading zero, so 65 seconds shows 01:05.
 		if( (Mathf.FloorToInt(taem%60)) < 10)
-		taem_txt = Mathf.FloorToInt(taem/60).ToString("00") + ":0"+(Mathf.FloorToInt(taem%60)).ToString("F0") ;
+		time_txt.text = Mathf.FloorToInt(taem/60).ToString("00") + ":0"+(Mathf.FloorToInt(taem%60)).ToString("F0") ;
 		else
-		taem_txt = Mathf.FloorToInt(taem/60).ToString("00") + ":"+(Mathf.FloorToInt(taem%60)).ToString("F0") ;
-
-		time_txt.text = taem_txt ;
+		time_txt.text = Mathf.FloorToInt(taem/60).ToString("00") + ":"+(Mathf.FloorToInt(taem%60)).ToString("F0") ;
 	}
 	else  
 	{
@@ -167,15 +164,13 @@ public class lambi_lagataar_anim : MonoBehaviour {
 	
 		// Shown speed is 2.5 times the move speed, so 16 shows 40.0; the slow clip moves at a
 		// third of it.
-		speet = apni_speed * 2.5f;
-	speed_txt.text = speet.ToString("F1");
+	speed_txt.text = (apni_speed * 2.5f).ToString("F1");
 	}
 	else if (anim[slow.name].enabled==true)
 	 { 
 
 		transform.position = transform.position + transform.forward * (apni_speed/3) * Time.deltaTime ;
-		speet = ((apni_speed/3) * 2.5f);
-		speed_txt.text = speet.ToString("F1");
+		speed_txt.text = ((apni_speed/3) * 2.5f).ToString("F1");
 
 	 }
 	
