@@ -55,7 +55,7 @@ public class menu : MonoBehaviour {
 
 		if(loding==true)
 		{	
-		    if(GUI.Button(new Rect(0,0,1280,800),string.Empty,loading_))Application.LoadLevel("1st_patch_LOD");
+		    if(GUI.Button(new Rect(0,0,native_width,native_height),string.Empty,loading_))Application.LoadLevel("1st_patch_LOD");
 			// waqt grows once a frame, on the repaint; tapping the loading screen or passing 10
 			// loads the level.
 			if(Event.current.type == EventType.Repaint) waqt=waqt+Time.deltaTime;
@@ -76,7 +76,7 @@ public class menu : MonoBehaviour {
             else
             {
 		//drwa boady
-			GUI.DrawTexture(new Rect(0,657,1280,143),patti);
+			GUI.DrawTexture(new Rect(0,657,native_width,143),patti);
 		//play btn
 			if(GUI.Button(new Rect(235,685,395,100),string.Empty,play_btn)){loding = true; gameObject.SendMessage("HideBanner");}
 			
