@@ -109,8 +109,8 @@ public static class Program
 		birds.AddComponent<AudioSource>();
 		var b = birds.AddComponent<sound_delay>();
 		(b.s, b.dela) = (new() { name = "birds" }, 5);
-		var c2 = Obj("controller").AddComponent<controller>();
-		(c2.ffox, c2.bfox) = (Fox("ffox", 200, false), Fox("bfox", -100, true));
+		var spawner = Obj("controller").AddComponent<controller>();
+		(spawner.ffox, spawner.bfox) = (Fox("ffox", 200, false), Fox("bfox", -100, true));
 	}
 
 	// A prefab: built like the others, then kept out of the scene.
